@@ -32,9 +32,7 @@ namespace Shell.NET.TextTabs {
 			m_engine.OptExpand = this.IsOptionSet('e');
 			m_engine.OptCompress = this.IsOptionSet('c');
 
-			// The tab size arrives as text, default "8"; a non-numeric value makes int.Parse
-			// throw.
-			m_engine.TabSize = int.Parse(this.GetOption('-') as string);
+			if (!int.TryParse(this.GetOption('-') as string, out m_engine.TabSize) || m_engine.TabSize < 1) return false;
 			m_optStdOut = this.IsOptionSet('o');
 
 			// Neither -c nor -e given leaves no conversion to do, so the command line is rejected.
