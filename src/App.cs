@@ -8,8 +8,7 @@ namespace Shell.NET.TextTabs {
 	public class App : LR.App.CmdLineApp {
 		[STAThread]
 		private static void Main(string[] args) {
-			LR.App.CmdLineApp a = new App();
-			System.Environment.Exit(a.Enter(args));
+			System.Environment.Exit(new App().Enter(args));
 		}
 
 		private TextTabsEngine m_engine = new TextTabsEngine();
@@ -23,7 +22,7 @@ namespace Shell.NET.TextTabs {
 			this.AddCmdLineOption("tabsize", '-', true, false, "8", "-number", "tab size.");
 		}
 
-		protected override string[] UsageLines { get { string[] ret = {"usage: TextTabs [options] filepattern* "}; return ret; } }
+		protected override string[] UsageLines { get { return new string[] {"usage: TextTabs [options] filepattern* "}; } }
 
 		protected override bool AdjustCmdLineOptions() {
 			if (!base.AdjustCmdLineOptions()) return false;
